@@ -1,0 +1,37 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class FadeIn_FadeOut : MonoBehaviour {
+
+	int k;
+	[SerializeField]
+	private Color32 FadeFactor = new Color32(0,0,0,10);
+	// Use this for initialization
+	void Start () {
+		
+	}
+
+	public void FadeIn(){
+		StartCoroutine (FadeInCorout ());
+	}
+	public void FadeOut(){
+		StartCoroutine (FadeOutCorout ());
+	}
+	IEnumerator FadeInCorout(){
+		k++;
+		GetComponent<SpriteRenderer> ().color += (Color)new Color32 (0, 0, 0, FadeFactor.a);
+
+
+		yield return new WaitForSeconds (0.05f);
+	}
+
+
+	IEnumerator FadeOutCorout(){
+
+		k++;
+		GetComponent<SpriteRenderer> ().color -= (Color)new Color32 (0, 0, 0, FadeFactor.a);
+
+		yield return new WaitForSeconds (0.05f);
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Manager : MonoBehaviour {
+
+
+	void Start () {
+
+
+	}
+
+	void Update () {
+	
+	}
+}
