@@ -83,6 +83,8 @@ public class ControlTowerScript : MonoBehaviour
         else if (controlTowerScript != this)
         {
             Destroy(controlTowerScript.gameObject);
+            DontDestroyOnLoad(gameObject);
+            controlTowerScript = this;
         }
         // Awake runs before any Start, so other scripts that read the saved values in their own
         // Start already see them.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-using RenriTia.ObjectPool;
+using RonnieJ.ObjectPool;
 
 public class EnemySpawnerScript : MonoBehaviour {
 
@@ -110,6 +110,7 @@ public class EnemySpawnerScript : MonoBehaviour {
 			//새로운 오브젝트에 각각 뿌려주기
 
 			GameObject c = pooling_class.PopFromPool ();
+			c.GetComponent<ObjectBasicMove> ().pooling_class = pooling_class;
 			c.SetActive (true);
 			c.transform.position = new Vector3 (-12 + (28*i/numberOfEnemyOneline) + Random.Range (-1.8f, 1.8f), y + 4 + Random.Range (-6, 6));
 		}

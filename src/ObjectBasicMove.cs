@@ -28,9 +28,19 @@ public class ObjectBasicMove : MonoBehaviour
         moveToFunc(); //call moveToFunc
     }
 
+    private void Start()
+    {
+        mainCam = Camera.main.gameObject; //main camera
+    }
+
+    private void Update()
+    {
+        AboutColEnable();
+    }
+
     /// <summary>
     /// The collider stays enabled only while the object is inside the viewport, 0..1 on both x and
-    /// y, with the edges counted as inside. mainCam must be assigned before this is called.
+    /// y, with the edges counted as inside. Runs every frame.
     /// </summary>
     public void AboutColEnable()
     {
