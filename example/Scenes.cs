@@ -65,7 +65,7 @@ public static class Scenes
         Rigidbody2D body = enemy.AddComponent<Rigidbody2D>();
         body.gravityScale = 0;
         Set(enemy.AddComponent<ObjectBasicMove>(), ("thisCol", enemy.AddComponent<Collider2D>()), ("bodyOfThis", body), ("thisMoveVel", new Vector3(1, 0)));
-        Set(Make("Spawner", cam.transform).AddComponent<EnemySpawnerScript>(), ("Enemy", Host.Prefab(enemy)),
+        Set(Make("Spawner", cam.transform).AddComponent<EnemySpawnerScript>(), ("Enemy", Host.Prefab(enemy)), ("numberOfEnemyOneline", 4),
             ("Cloud", new[] { Host.Prefab(Item<cloudScript>("Cloud", 0, 0)) }),
             ("Coin", Host.Prefab(Item<coinScript>("Coin", 0, 0))), ("Meat", Host.Prefab(Item<meatScript>("Meat", 0, 0))));
         Set(Make("LeftWall", x: -3).AddComponent<SidePosition>(), ("PlayerTransform", dog.transform));

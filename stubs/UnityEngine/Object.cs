@@ -32,6 +32,9 @@ namespace UnityEngine
             o.destroyed = true;
         }
 
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
+
         public static void DontDestroyOnLoad(Object o) => ((o as Component)?.gameObject ?? (GameObject)o).keep = true;
 
         // Copies the object with its children and components; references to parts of the original
