@@ -9,8 +9,8 @@ namespace UnityEngine
     public class AndroidJavaObject
     {
         internal static readonly Dictionary<string, AndroidJavaObject> statics = new Dictionary<string, AndroidJavaObject>();
-        public readonly string className;
-        public readonly object[] args;
+        readonly string className;
+        readonly object[] args;
         public readonly List<string> calls = new List<string>();
         bool prints;
 

@@ -177,7 +177,6 @@ namespace UnityEngine
         internal static double scaled, real;
         public static float timeScale = 1;
         public static float deltaTime => Host.frameTime * timeScale;
-        public static float time => (float)scaled;
     }
 
     public enum KeyCode { Escape }
@@ -196,7 +195,7 @@ namespace UnityEngine
             mousePosition = position;
         }
 
-        public static void SetKey(string name) => keys.Add(name.ToLowerInvariant());
+        internal static void SetKey(string name) => keys.Add(name.ToLowerInvariant());
         internal static void Clear() { down = held = false; keys.Clear(); }
 
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
