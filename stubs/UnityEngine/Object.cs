@@ -35,14 +35,14 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
 
-        public static void DontDestroyOnLoad(Object o) => ((o as Component)?.gameObject ?? (GameObject)o).keep = true;
+        public static void DontDestroyOnLoad(Object o) => ((GameObject)o).keep = true;
 
         // Copies the object with its children and components; references to parts of the original
         // point at the copy's parts.
         public static T Instantiate<T>(T original) where T : Object
         {
             var map = new Dictionary<Object, Object>();
-            GameObject copy = ((original as Component)?.gameObject ?? original as GameObject).Copy(null, map);
+            GameObject copy = (original as GameObject).Copy(null, map);
             foreach (Object part in map.Values) (part as Component)?.Remap(map);
             Host.Activate(copy);
             return (T)map[original];
