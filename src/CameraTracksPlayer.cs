@@ -4,6 +4,7 @@ public class CameraTracksPlayer : MonoBehaviour {
 
 	private Transform player;
 	private float offsetX;
+	private float offsetY;
 	[SerializeField]
 	private float maxX;
 	[SerializeField]
@@ -18,6 +19,7 @@ public class CameraTracksPlayer : MonoBehaviour {
 		}
 		player = playerObject.transform;
 		offsetX = transform.position.x - player.position.x;
+		offsetY = transform.position.y - player.position.y;
 	}
 
 
@@ -36,7 +38,7 @@ public class CameraTracksPlayer : MonoBehaviour {
 				temp = transform.position;
 			}
 
-			temp.y = player.position.y + offsetX;
+			temp.y = player.position.y + offsetY;
 			transform.position = temp;
 		}
 

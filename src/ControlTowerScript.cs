@@ -82,6 +82,7 @@ public class ControlTowerScript : MonoBehaviour
         }
         else if (controlTowerScript != this)
         {
+            controlTowerScript.Save(); //keep the old tower's progress: Load below reads it
             Destroy(controlTowerScript.gameObject);
             DontDestroyOnLoad(gameObject);
             controlTowerScript = this;

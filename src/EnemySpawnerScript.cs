@@ -83,7 +83,7 @@ public class EnemySpawnerScript : MonoBehaviour {
 		SpawnLittleBit ();
 		int item = Random.Range (0, 10);
 		if (item < 3) {
-			int k = Random.Range (0, 1);
+			int k = Random.Range (0, Cloud.Length);
 			Vector2 pos = (Vector2)transform.position;
 			GameObject c = Instantiate (Cloud[k]);
 			c.transform.position = new Vector3 (pos.x +Random.Range(-2,2), pos.y + 4+ Random.Range (-6, 6));

@@ -19,19 +19,23 @@ public class FadeIn_FadeOut : MonoBehaviour {
 		StartCoroutine (FadeOutCorout ());
 	}
 	IEnumerator FadeInCorout(){
-		k++;
-		GetComponent<SpriteRenderer> ().color += (Color)new Color32 (0, 0, 0, FadeFactor.a);
+		while (GetComponent<SpriteRenderer> ().color.a < 1) {
+			k++;
+			GetComponent<SpriteRenderer> ().color += (Color)new Color32 (0, 0, 0, FadeFactor.a);
 
 
-		yield return new WaitForSeconds (0.05f);
+			yield return new WaitForSeconds (0.05f);
+		}
 	}
 
 
 	IEnumerator FadeOutCorout(){
 
-		k++;
-		GetComponent<SpriteRenderer> ().color -= (Color)new Color32 (0, 0, 0, FadeFactor.a);
+		while (GetComponent<SpriteRenderer> ().color.a > 0) {
+			k++;
+			GetComponent<SpriteRenderer> ().color -= (Color)new Color32 (0, 0, 0, FadeFactor.a);
 
-		yield return new WaitForSeconds (0.05f);
+			yield return new WaitForSeconds (0.05f);
+		}
 	}
 }

@@ -116,8 +116,8 @@ public class PlayerScript : MonoBehaviour
         {
             Debug.Log("collide");
         }
-        // Only Obstacle starts the death sequence. Enemy only logs.
-        if (col.gameObject.CompareTag("Obstacle"))
+        // Only Obstacle starts the death sequence, once: DeadDog turns this script off. Enemy only logs.
+        if (col.gameObject.CompareTag("Obstacle") && enabled)
         {
             status_die = true;
             if (status_die)

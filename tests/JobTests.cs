@@ -14,7 +14,8 @@ public class JobTests : World
     public void J1_EachTapFlipsAndJumpsTheDog_TheRecordOnlyRises()
     {
         Load("OnGame");
-        Transform dog = Find("Dog").transform;
+        Transform dog = Find("Dog").transform, cam = Find("Main Camera").transform;
+        float offset = cam.position.y - dog.position.y;
         Rigidbody2D body = dog.GetComponent<Rigidbody2D>();
         Host.Tap();
         Assert.Equal((-1f, 3f), (dog.localScale.x, body.velocity.x));
@@ -26,7 +27,7 @@ public class JobTests : World
         float record = dog.GetComponent<Player_Score>().heightRecord;
         Assert.True(record > 3);
         Assert.Equal("Height\n" + record, TextOf("Text_Height"));
-        Assert.Equal(dog.position.y, Find("Main Camera").transform.position.y);
+        Assert.Equal(dog.position.y + offset, cam.position.y, 4);
         Host.Wait(1.5f);
         Assert.Equal(record, dog.GetComponent<Player_Score>().heightRecord);
         Assert.True(Find("LeftWall").transform.position.y < -10);
@@ -58,9 +59,11 @@ public class JobTests : World
         GameObject dog = Find("Dog");
         Climb();
         float record = dog.GetComponent<Player_Score>().heightRecord;
-        Host.Touch(dog, Object.FindObjectsOfType<ObjectBasicMove>()[0].gameObject);
+        GameObject enemy = Object.FindObjectsOfType<ObjectBasicMove>()[0].gameObject;
+        Host.Touch(dog, enemy);
         Assert.Equal("die", dog.GetComponent<Animator>().trigger);
         Assert.Equal(record, Tower.heightScore_best);
+        Host.Touch(dog, enemy); // the falling dog dies once
         Host.Wait(0.6f);
         Assert.Equal("Best !!!", TextOf("BestScoreText"));
         Assert.Null(Find("Text_Height"));
@@ -114,6 +117,9 @@ public class JobTests : World
         Load("OnGame");
         Assert.NotSame(first, Tower);
         Assert.Equal((7, 42.5, true), (Tower.coins, Tower.heightScore_best, Tower.NoAds));
+        Tower.coins = 8;
+        Load("Menu");
+        Assert.Equal(8, Tower.coins);
     }
 
     [Fact]
@@ -222,14 +228,19 @@ public class JobTests : World
         Assert.True(swing < -65);
         Host.Wait(0.7f);
         Assert.True(words.transform.eulerAngles.z > swing + 60);
-        var effect = new GameObject("Effect");
-        SpriteRenderer sprite = effect.AddComponent<SpriteRenderer>();
-        FadeIn_FadeOut fade = effect.AddComponent<FadeIn_FadeOut>();
-        effect.AddComponent<MemoryAmp>();
+        SpriteRenderer sprite = new GameObject("Fading").AddComponent<SpriteRenderer>();
+        FadeIn_FadeOut fade = sprite.gameObject.AddComponent<FadeIn_FadeOut>();
         fade.FadeOut();
         Assert.Equal(1 - 10 / 255f, sprite.color.a, 4);
+        Host.Wait(0.5f);
+        Assert.InRange(sprite.color.a, 0.1f, 0.9f);
+        Host.Wait(1);
+        Assert.True(sprite.color.a <= 0);
         fade.FadeIn();
-        Assert.Equal(1, sprite.color.a, 4);
+        Host.Wait(1.5f);
+        Assert.True(sprite.color.a >= 1);
+        var effect = new GameObject("Effect");
+        effect.AddComponent<MemoryAmp>();
         Host.Wait(0.9f);
         Assert.NotNull(Find("Effect"));
         Host.Wait(0.2f);

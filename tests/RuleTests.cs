@@ -80,9 +80,10 @@ public class RuleTests : World
     [Fact]
     public void Unlocks_StartAboveTwoHundred()
     {
+        Load("Menu");
         foreach ((double best, Color colour, string buttons) in new[] { (200, Color.black, "1000000"), (200.01, Color.red, "1100000") })
         {
-            SaveFile(new SaveData { heightScore_best = best });
+            Tower.heightScore_best = best;
             Load("Menu");
             Transform row = Find("ColorButtons").transform;
             Assert.Equal(colour, Find("MenuDog").GetComponent<SpriteRenderer>().color);
