@@ -276,7 +276,7 @@ public class ControlTowerScript : MonoBehaviour
         }
         else
         {
-            GameObject check = Instantiate(whatsthematter) as GameObject;
+            GameObject check = Instantiate(whatsthematter);
             check.transform.position = new Vector3(0, 0, 0) ;
             Debug.Log("fail");
         }

@@ -84,19 +84,19 @@ public class EnemySpawnerScript : MonoBehaviour {
 		int item = Random.Range (0, 10);
 		if (item < 3) {
 			int k = Random.Range (0, Cloud.Length);
-			Vector2 pos = (Vector2)transform.position;
+			Vector2 pos = transform.position;
 			GameObject c = Instantiate (Cloud[k]);
 			c.transform.position = new Vector3 (pos.x +Random.Range(-2,2), pos.y + 4+ Random.Range (-6, 6));
 
 		} else if (item == 4 || item == 5) {
-			Vector2 pos = (Vector2)transform.position;
+			Vector2 pos = transform.position;
 			GameObject c = Instantiate (Cloud[0]);
 			c.transform.position = new Vector3 (pos.x -2.7f +Random.Range(-1,1), pos.y + 4+ Random.Range (-6, 6));
 
 		}
 
 		else if(item>8){
-			Vector2 pos = (Vector2)transform.position;
+			Vector2 pos = transform.position;
 			GameObject c = Instantiate (Coin);
 			c.transform.position = new Vector3 (pos.x -2.7f +Random.Range(-1,1), pos.y + 4+ Random.Range (-6, 6));
 		}

@@ -21,7 +21,7 @@ public class FadeIn_FadeOut : MonoBehaviour {
 	IEnumerator FadeInCorout(){
 		while (GetComponent<SpriteRenderer> ().color.a < 1) {
 			k++;
-			GetComponent<SpriteRenderer> ().color += (Color)new Color32 (0, 0, 0, FadeFactor.a);
+			GetComponent<SpriteRenderer> ().color += new Color32 (0, 0, 0, FadeFactor.a);
 
 
 			yield return new WaitForSeconds (0.05f);
@@ -33,7 +33,7 @@ public class FadeIn_FadeOut : MonoBehaviour {
 
 		while (GetComponent<SpriteRenderer> ().color.a > 0) {
 			k++;
-			GetComponent<SpriteRenderer> ().color -= (Color)new Color32 (0, 0, 0, FadeFactor.a);
+			GetComponent<SpriteRenderer> ().color -= new Color32 (0, 0, 0, FadeFactor.a);
 
 			yield return new WaitForSeconds (0.05f);
 		}
