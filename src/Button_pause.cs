@@ -26,8 +26,6 @@ public class Button_pause : MonoBehaviour {
     //Pause game function
     public void Pause()
     {
-        //true
-        bool tr = true;
         //If game is not paused
         if (playing == false)
         {
@@ -44,7 +42,7 @@ public class Button_pause : MonoBehaviour {
             GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>().pause = true;
 
         }
-        else if(playing == tr)  //If game is paused
+        else if(playing)  //If game is paused
         {
             //set to false
             playing = false;

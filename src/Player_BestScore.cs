@@ -27,18 +27,18 @@ public class Player_BestScore : MonoBehaviour
             if (TempBestScore > 1)
                 BestScoreNumber.text = "Best : " + TempBestScore.ToString();
             else
-                BestScoreNumber.text = string.Empty.ToString();
+                BestScoreNumber.text = string.Empty;
 
-            BestScoreText.text = ("Record").ToString();
+            BestScoreText.text = "Record";
             Debug.Log(ControlTowerScript.controlTowerScript.heightScore_best);
         }
         else
         {
             double TempScore = ((int)(100 * ControlTowerScript.controlTowerScript.heightScore_best)) * (0.01);
             ScoreNumber.text = TempScore.ToString();
-            BestScoreNumber.text = string.Empty.ToString();
+            BestScoreNumber.text = string.Empty;
 
-            BestScoreText.text = ("Best !!!").ToString();
+            BestScoreText.text = "Best !!!";
         }
     }
 	

@@ -16,7 +16,7 @@ public class Player_Score : MonoBehaviour
         if (textHeight == null)
         {
             // The fallback needs an object tagged TextCanvas with a child named Text_Height.
-            textHeight = GameObject.FindGameObjectWithTag("TextCanvas").gameObject.transform.Find("Text_Height").gameObject.GetComponent<Text>();
+            textHeight = GameObject.FindGameObjectWithTag("TextCanvas").transform.Find("Text_Height").GetComponent<Text>();
         }
         textHeight.text = "Height : " + ((int)(gameObject.transform.position.y*heightFactor*100)*(0.01f)); //get Height
 

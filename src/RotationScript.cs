@@ -17,7 +17,7 @@ public class RotationScript : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
-        Vector2 direction_to = (transform.parent.transform.position - this.transform.position).normalized;
+        Vector2 direction_to = (transform.parent.position - transform.position).normalized;
         
         
         
