@@ -19,8 +19,8 @@ public class Player_BestScore : MonoBehaviour
         if (!ControlTowerScript.controlTowerScript.itisBest)
         {
             // Both values are truncated to two decimals, e.g. 45.678 -> 4567 -> 45.67.
-            double NowScore_ = ((int)(100 * ControlTowerScript.controlTowerScript.heightScore)) * (0.01);
-            ScoreNumber.text = NowScore_.ToString();
+            double NowScore = ((int)(100 * ControlTowerScript.controlTowerScript.heightScore)) * (0.01);
+            ScoreNumber.text = NowScore.ToString();
             double TempBestScore = ((int)(100 * ControlTowerScript.controlTowerScript.heightScore_best)) * (0.01);
             // A best of 1 or less shows no "Best" line, which covers a first run where the best is
             // still 0.
