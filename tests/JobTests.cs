@@ -11,7 +11,7 @@ using Object = UnityEngine.Object;
 public class JobTests : World
 {
     [Fact]
-    public void J1_EachTapFlipsAndJumpsTheDog_TheRecordOnlyRises()
+    public void EachTapFlipsAndJumpsTheDog_TheRecordOnlyRises()
     {
         Load("OnGame");
         Transform dog = Find("Dog").transform, cam = Find("Main Camera").transform;
@@ -34,7 +34,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J2_RowsComeFromThePool_TheSensorsReturnThemAndTurnTheirColliderOn()
+    public void RowsComeFromThePool_TheSensorsReturnThemAndTurnTheirColliderOn()
     {
         Load("OnGame");
         ObjectBasicMove[] row = Object.FindObjectsOfType<ObjectBasicMove>();
@@ -53,7 +53,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J3_AnObstacleEndsTheRunWithTheScorePanel_ThenReportsAndSaves()
+    public void AnObstacleEndsTheRunWithTheScorePanel_ThenReportsAndSaves()
     {
         Load("OnGame");
         GameObject dog = Find("Dog");
@@ -74,7 +74,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J4_CoinAndMeatAddOneAndUpdateTheirTexts()
+    public void CoinAndMeatAddOneAndUpdateTheirTexts()
     {
         Load("OnGame");
         GameObject dog = Find("Dog"), coin = Find("Coin");
@@ -89,7 +89,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J5_PauseStopsTimeAndTaps_ASecondPressResumes()
+    public void PauseStopsTimeAndTaps_ASecondPressResumes()
     {
         Load("OnGame");
         GameObject pause = Find("PauseButton"), dog = Find("Dog");
@@ -108,7 +108,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J6_SavedProgressIsLoadedByTheNextTower()
+    public void SavedProgressIsLoadedByTheNextTower()
     {
         Load("Menu");
         ControlTowerScript first = Tower;
@@ -123,7 +123,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J7_TheBestScoreUnlocksDogColourAndColourButtons()
+    public void TheBestScoreUnlocksDogColourAndColourButtons()
     {
         SaveFile(new SaveData { heightScore_best = 600 });
         Load("Menu");
@@ -133,7 +133,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J8_PlayLoadsTheGame_HomeGoesBackToTheMenu()
+    public void PlayLoadsTheGame_HomeGoesBackToTheMenu()
     {
         Load("Menu");
         Find("PlayButton").SendMessage("GoOnGame");
@@ -148,7 +148,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J9_PlayGamesSignsInAtStartAndTakesAchievementsAndScores()
+    public void PlayGamesSignsInAtStartAndTakesAchievementsAndScores()
     {
         Load("Menu");
         Assert.True(Social.localUser.authenticated);
@@ -164,7 +164,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J10_TheShopButtonAnswersUnpaid()
+    public void TheShopButtonAnswersUnpaid()
     {
         Load("Menu");
         StringWriter output = Capture();
@@ -175,7 +175,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J11_TheBannerShowsAtPlayStartUnlessNoAds()
+    public void TheBannerShowsAtPlayStartUnlessNoAds()
     {
         Load("OnGame");
         Assert.Equal("banner", Advertisement.Banner.shown);
@@ -187,7 +187,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J12_SharesTextAndAScreenshot()
+    public void SharesTextAndAScreenshot()
     {
         Load("Menu");
         Assert.Equal("Share : 5번", TextOf("ShareText"));
@@ -203,7 +203,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J13_TheFirstStartAlarmOpensOnceAndGrowsIn_EscapeShowsExit()
+    public void TheFirstStartAlarmOpensOnceAndGrowsIn_EscapeShowsExit()
     {
         Load("Menu");
         Find("FirstStart").SendMessage("firstStartClass");
@@ -219,7 +219,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J14_WordsSwing_FadeSteps_AnEffectGoesAfterOneSecond()
+    public void WordsSwing_FadeSteps_AnEffectGoesAfterOneSecond()
     {
         var words = new GameObject("Words");
         words.AddComponent<WordsRotation>();
@@ -248,7 +248,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void J14_PrototypeDragsAPiece_AHurdleInRangeEndsTheGame()
+    public void PrototypeDragsAPiece_AHurdleInRangeEndsTheGame()
     {
         var cam = new GameObject("Main Camera") { tag = "MainCamera" };
         cam.AddComponent<Camera>();
