@@ -18,10 +18,6 @@ public class Button_pause : MonoBehaviour {
     [SerializeField]
     Sprite[] buttonImage;
 
-    public Button_pause()
-    {        
-    }
-
 
     //Pause game function
     public void Pause()
